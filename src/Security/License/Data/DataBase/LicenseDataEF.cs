@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using telmeren.Security.License.Models;
+using Security.License.Data.Interfaces;
+
+namespace Security.License.Data.DataBase;
+
+public partial class LicenseDataEF : ILicenseData
+{
+    /// <summary>
+    /// Fixed label identifying this data backend; it does not depend on any stored data.
+    /// </summary>
+    public string Name => "Entity Framework";
+
+    /// <summary>
+    /// Only readable from outside; nothing in this class sets it, so it keeps its default false.
+    /// </summary>
+    public bool IsValidUser { get; private set; }
+
+    private readonly ILicensesRepository _licenses;
+    private readonly IActivationsRepository _activations;
+    private readonly IProductsRepository _products;
+
+
+    public LicenseDataEF(ILicensesRepository licensesRepository, IActivationsRepository activationsRepository, IProductsRepository productsRepository)
+    {
+        _licenses = licensesRepository;
+        _activations = activationsRepository;
+        _products = productsRepository;
+    }
+
+
+
+
+
+    #region IDataServices
+
+    /// <summary>
+    /// Only the first license for the company that matches the product decides the answer; a later
+    /// active license for the same product is ignored if an inactive one comes first.
+    /// </summary>
+    public async Task<bool> HasActiveLicenseKeyAsync(Guid productGuid, string company)
+    {
+        IEnumerable<LicenseInfo>? licenses = await _licenses.GetLicensesForCompanyAsync(company);
+        if (licenses == null)
+            return false;
+
+        LicenseInfo? license = licenses.FirstOrDefault(l => l.ProductGuid == productGuid);
+        if (license == null)
+            return false;
+
+        return license.IsActive;
+    }
+
+    /// <summary>
+    /// Looks only at the first license returned for the company, whatever its product, so the
+    /// result depends on the order the repository returns them in.
+    /// </summary>
+    public async Task<bool> HasActiveLicenseKeyAsync(string company)
+    {
+        IEnumerable<LicenseInfo>? licenses = await _licenses.GetLicensesForCompanyAsync(company);
+        if (licenses == null)
+            return false;
+
+        LicenseInfo? license = licenses.FirstOrDefault();
+        if (license == null)
+            return false;
+
+        return license.IsActive;
+    }
+
+    public async Task<ActivationInfo?> GetActivationKeyInfoAsync(string activationKey)
+    {
+        return await _activations.GetActivationAsync(activationKey);
+    }
+
+    public async Task<LicenseInfo?> GetLicenseKeyInfoAsync(string licenseKey)
+    {
+        return await _licenses.GetLicenseAsync(licenseKey);
+    }
+
+    public async Task<IEnumerable<ActivationInfo>?> GetListOfActivationKeysForLicenseKeyAsync(string licenseKey)
+    {
+        return await _activations.GetAllActivationForLicenseKeyAsync(licenseKey);
+    }
+
+    public async Task<IEnumerable<LicenseInfo>?> GetListOfLicenseKeysAsync()
+    {
+        return await _licenses.GetAllLicenses();
+    }
+
+    public async Task<IEnumerable<ProductInfo>> GetListOfProductsAsync()
+    {
+        return await _products.GetAllProducts();
+    }
+
+    /// <summary>
+    /// Counts activations with IsActive set on the loaded license; an unknown key or a null
+    /// Activations list gives 0 rather than an error.
+    /// </summary>
+    public async Task<int> GetNumberOfActiveSeatsAsync(string licenseKey)
+    {
+        // Relies on GetLicenseAsync having loaded Activations; if the list is not filled in, the
+        // count is 0 even when seats are in use.
+        return (await _licenses.GetLicenseAsync(licenseKey))?.Activations?.Where(a => a.IsActive).Count() ?? 0;
+    }
+
+    /// <summary>
+    /// Returns the first active activation matching both hardware ID and product, or null when the
+    /// license or its activations are missing.
+    /// </summary>
+    public async Task<ActivationInfo?> HasActiveActivationKeyAsync(string licenseKey, Guid productuGuid, string hardwareID)
+    {
+        List<ActivationInfo>? activations = (await _licenses.GetLicenseAsync(licenseKey))?.Activations;
+        if (activations == null)
+            return null;
+
+        return activations.Where(a => a.HardwareID == hardwareID && a.ProductGuid == productuGuid && a.IsActive)
+            .FirstOrDefault();
+    }
+
+    public async Task<ActivationInfo> SaveActivationKeyAsync(ActivationInfo keyInfo)
+    {
+        return await _activations.AddActivation(keyInfo);
+    }
+
+    public async Task<LicenseInfo> SaveLicenseKeysAsync(LicenseInfo keyInfo)
+    {
+        return await _licenses.AddLicenseAsync(keyInfo);
+    }
+
+    public async Task<ActivationInfo?> UpdateActivationKeyAsync(ActivationInfo keyInfo)
+    {
+        return await _activations.UpdateActivation(keyInfo);
+    }
+
+    public async Task<ActivationInfo?> UpdateActivationKeyLastSeenAsync(ActivationInfo keyInfo)
+    {
+        // Uses local time, not UTC, and overwrites the caller's object before saving, so the
+        // caller sees the new value even if the update returns null.
+        keyInfo.DateLastSeen = DateTime.Now;
+        return await _activations.UpdateActivation(keyInfo);
+    }
+
+    public async Task<LicenseInfo?> UpdateLicenseKeysAsync(LicenseInfo keyInfo)
+    {
+        return await _licenses.UpdateLicenseAsync(keyInfo);
+    }
+
+    public async Task<ProductInfo?> GetProductByGuidAsync(Guid productGuid)
+    {
+        return await _products.GetProductByGuidAsync(productGuid); 
+    }
+
+
+
+    #endregion
+}
