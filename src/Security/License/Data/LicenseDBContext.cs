@@ -46,6 +46,7 @@ namespace Security.License.Data
             // Define the primary key for the 'LicenseInfo' entity
             modelBuilder.Entity<LicenseInfo>()
                 .HasKey(l => l.LicenseKey);
+            modelBuilder.Entity<LicenseInfo>().Ignore(l => l.NumberOfActiveSeats);
 
 
             // Configure the relationship between 'LicenseInfo' and 'ActivationInfo' entities

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Threading.Tasks;
 using telmeren.Security.License.Models;
 using Security.License.Data.Interfaces;
@@ -152,6 +153,84 @@ public partial class LicenseDataEF : ILicenseData
     public async Task<ProductInfo?> GetProductByGuidAsync(Guid productGuid)
     {
         return await _products.GetProductByGuidAsync(productGuid); 
+    }
+
+    /// <summary>
+    /// True only for an active, unrevoked, undisabled and unexpired activation whose license is valid too.
+    /// </summary>
+    public async Task<bool> IsActivationValidAsync(string activationKey)
+    {
+        ActivationInfo? activation = await _activations.GetActivationAsync(activationKey);
+        if (activation == null || !activation.IsActive || activation.DateRevoked != null || activation.DateDisabled != null)
+            return false;
+
+        if (activation.DateExpires != null && activation.DateExpires <= DateTime.Now)
+            return false;
+
+        return IsLicenseValid(activation.License);
+    }
+
+    public async Task<LicenseInfo?> CreateNewLicenseAsync(NewLicenseRequest request)
+    {
+        if (string.IsNullOrEmpty(request.CompanyName) || await _products.GetProductByGuidAsync(request.ProductGuid) == null)
+            return null;
+
+        LicenseInfo license = new LicenseInfo
+        {
+            LicenseKey = NewLicenseKey(),
+            ProductGuid = request.ProductGuid,
+            CompanyName = request.CompanyName,
+            NumberOfSeats = request.NumberOfSeats,
+            IsTrial = request.IsTrial,
+            NumberOfDaysInTrial = request.NumberOfDaysInTrial,
+            DateValidUntil = request.DateValidUntil
+        };
+        return await SaveLicenseKeysAsync(license);
+    }
+
+    /// <summary>
+    /// Takes one seat of a valid license for the license's own product, while a seat is free.
+    /// </summary>
+    public async Task<ActivationInfo?> CreateNewActivationAsync(NewActivationRequest request)
+    {
+        LicenseInfo? license = await _licenses.GetLicenseAsync(request.LicenseKey!);
+        if (license == null || !IsLicenseValid(license) || license.ProductGuid != request.ProductGuid)
+            return null;
+
+        if (await GetNumberOfActiveSeatsAsync(license.LicenseKey!) >= license.NumberOfSeats)
+            return null;
+
+        ActivationInfo activation = new ActivationInfo
+        {
+            ActivationKey = Guid.NewGuid().ToString(),
+            LicenseKey = request.LicenseKey,
+            ProductGuid = request.ProductGuid,
+            HardwareID = request.HardwareID,
+            HardwareName = request.HardwareName,
+            HardwareDescription = request.HardwareDescription,
+            IP = request.IP,
+            ProductVersion = request.ProductVersion,
+            IsTrial = license.IsTrial,
+            DateExpires = license.IsTrial && license.NumberOfDaysInTrial != null
+                ? DateTime.Now.AddDays(license.NumberOfDaysInTrial.Value)
+                : license.DateValidUntil
+        };
+        return await SaveActivationKeyAsync(activation);
+    }
+
+    private static bool IsLicenseValid(LicenseInfo? license)
+    {
+        return license != null && license.IsActive && license.DateDisabled == null
+            && (license.DateValidUntil == null || license.DateValidUntil > DateTime.Now);
+    }
+
+    /// <summary>
+    /// A new key in the 5x5 form AAAAA-BBBBB-CCCCC-DDDDD-EEEEE of upper-case letters and digits.
+    /// </summary>
+    private static string NewLicenseKey()
+    {
+        const string characters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
+        return string.Join("-", Enumerable.Range(0, 5).Select(_ => RandomNumberGenerator.GetString(characters, 5)));
     }
 
 
