@@ -59,6 +59,20 @@ public class ActivationsTests : DatabaseTest
     }
 
     [Fact]
+    public async Task UpdateActivationKeyAsync_CopiesAllValuesOntoTrackedInstance()
+    {
+        ActivationInfo activation = await AddActivation(await AddLicense(await AddProduct()));
+        ActivationInfo changed = new ActivationInfo { ActivationKey = activation.ActivationKey, LicenseKey = activation.LicenseKey, ProductGuid = activation.ProductGuid, HardwareName = "Renamed", VersionLastSeen = "2.0" };
+
+        await Data.UpdateActivationKeyAsync(changed);
+        Context.ChangeTracker.Clear();
+
+        ActivationInfo? found = await Data.GetActivationKeyInfoAsync(activation.ActivationKey!);
+        Assert.Equal("Renamed", found?.HardwareName);
+        Assert.Equal("2.0", found?.VersionLastSeen);
+    }
+
+    [Fact]
     public async Task UpdateActivationKeyLastSeenAsync_SavesLastSeen()
     {
         ActivationInfo activation = await AddActivation(await AddLicense(await AddProduct()));

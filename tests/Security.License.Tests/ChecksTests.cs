@@ -19,6 +19,16 @@ public class ChecksTests : DatabaseTest
     }
 
     [Fact]
+    public async Task HasActiveLicenseKeyAsync_ForCompanyAnyLicenseCounts()
+    {
+        await AddLicense(await AddProduct(), l => { l.LicenseKey = "A"; l.IsActive = false; });
+        await AddLicense(await AddProduct(), l => l.LicenseKey = "B");
+        Context.ChangeTracker.Clear();
+
+        Assert.True(await Data.HasActiveLicenseKeyAsync("Acme"));
+    }
+
+    [Fact]
     public async Task HasActiveLicenseKeyAsync_ForProductAndCompany()
     {
         ProductInfo product = await AddProduct();
@@ -27,6 +37,17 @@ public class ChecksTests : DatabaseTest
         Assert.True(await Data.HasActiveLicenseKeyAsync(product.Guid, "Acme"));
         Assert.False(await Data.HasActiveLicenseKeyAsync((await AddProduct()).Guid, "Acme"));
         Assert.False(await Data.HasActiveLicenseKeyAsync(product.Guid, "Unknown"));
+    }
+
+    [Fact]
+    public async Task HasActiveLicenseKeyAsync_ForProductAndCompanyAnyLicenseCounts()
+    {
+        ProductInfo product = await AddProduct();
+        await AddLicense(product, l => { l.LicenseKey = "A"; l.IsActive = false; });
+        await AddLicense(product, l => l.LicenseKey = "B");
+        Context.ChangeTracker.Clear();
+
+        Assert.True(await Data.HasActiveLicenseKeyAsync(product.Guid, "Acme"));
     }
 
     [Fact]

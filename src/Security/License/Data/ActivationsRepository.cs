@@ -98,9 +98,8 @@ public class ActivationsRepository : IActivationsRepository
     /// <returns>The updated activation record.</returns>
     public async Task<ActivationInfo> UpdateActivation(ActivationInfo ActivationInfo)
     {
-        // When this context already tracks an instance with the same activation key, only
-        // DateDisabled and IsActive are copied onto it, so other changed fields on the argument
-        // are not saved on this path.
+        // When this context already tracks an instance with the same activation key, all the
+        // argument's values are copied onto it.
         var trackedEntity = _context.ChangeTracker.Entries<ActivationInfo>()
             .FirstOrDefault(e => e.Entity.ActivationKey == ActivationInfo.ActivationKey);
 
@@ -108,8 +107,7 @@ public class ActivationsRepository : IActivationsRepository
         // Core, which is why the tracked entry is checked first.
         if (trackedEntity != null)
         {
-            trackedEntity.Entity.DateDisabled = ActivationInfo.DateDisabled;
-            trackedEntity.Entity.IsActive = ActivationInfo.IsActive;
+            trackedEntity.CurrentValues.SetValues(ActivationInfo);
         }
         else
         {

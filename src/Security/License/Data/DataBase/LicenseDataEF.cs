@@ -39,8 +39,7 @@ public partial class LicenseDataEF : ILicenseData
     #region IDataServices
 
     /// <summary>
-    /// Only the first license for the company that matches the product decides the answer; a later
-    /// active license for the same product is ignored if an inactive one comes first.
+    /// True when any license of the company for the product is active.
     /// </summary>
     public async Task<bool> HasActiveLicenseKeyAsync(Guid productGuid, string company)
     {
@@ -48,16 +47,11 @@ public partial class LicenseDataEF : ILicenseData
         if (licenses == null)
             return false;
 
-        LicenseInfo? license = licenses.FirstOrDefault(l => l.ProductGuid == productGuid);
-        if (license == null)
-            return false;
-
-        return license.IsActive;
+        return licenses.Any(l => l.ProductGuid == productGuid && l.IsActive);
     }
 
     /// <summary>
-    /// Looks only at the first license returned for the company, whatever its product, so the
-    /// result depends on the order the repository returns them in.
+    /// True when any license of the company is active, whatever its product.
     /// </summary>
     public async Task<bool> HasActiveLicenseKeyAsync(string company)
     {
@@ -65,11 +59,7 @@ public partial class LicenseDataEF : ILicenseData
         if (licenses == null)
             return false;
 
-        LicenseInfo? license = licenses.FirstOrDefault();
-        if (license == null)
-            return false;
-
-        return license.IsActive;
+        return licenses.Any(l => l.IsActive);
     }
 
     public async Task<ActivationInfo?> GetActivationKeyInfoAsync(string activationKey)
