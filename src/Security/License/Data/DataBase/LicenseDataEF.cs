@@ -102,13 +102,13 @@ public partial class LicenseDataEF : ILicenseData
     /// Returns the first active activation matching both hardware ID and product, or null when the
     /// license or its activations are missing.
     /// </summary>
-    public async Task<ActivationInfo?> HasActiveActivationKeyAsync(string licenseKey, Guid productuGuid, string hardwareID)
+    public async Task<ActivationInfo?> HasActiveActivationKeyAsync(string licenseKey, Guid productGuid, string hardwareID)
     {
         List<ActivationInfo>? activations = (await _licenses.GetLicenseAsync(licenseKey))?.Activations;
         if (activations == null)
             return null;
 
-        return activations.Where(a => a.HardwareID == hardwareID && a.ProductGuid == productuGuid && a.IsActive)
+        return activations.Where(a => a.HardwareID == hardwareID && a.ProductGuid == productGuid && a.IsActive)
             .FirstOrDefault();
     }
 
