@@ -49,10 +49,10 @@ public class ActivationsRepository : IActivationsRepository
             await _context.SaveChangesAsync();
             // Returns false only when no activation has this key, and nothing is saved in that
             // case.
-            return await Task.FromResult(true);
+            return true;
         }
         else
-            return await Task.FromResult(false);
+            return false;
     }
 
     /// <summary>
