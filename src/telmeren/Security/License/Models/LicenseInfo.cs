@@ -1,5 +1,3 @@
-using telmeren.Security.License.Models;
-
 namespace telmeren.Security.License.Models
 {
     /// <summary>
