@@ -36,7 +36,7 @@ public partial class LicenseDataEF : ILicenseData
 
 
 
-    #region IDataServices
+    #region ILicenseData
 
     /// <summary>
     /// True when any license of the company for the product is active.
